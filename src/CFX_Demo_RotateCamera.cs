@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class CFX_Demo_RotateCamera : MonoBehaviour
+{
+	/// <summary>
+	/// Static, so one toggle starts or stops every rotating camera at once.
+	/// </summary>
+	public static bool rotating = true;
+
+	public float speed = 30f;
+	public Transform rotationCenter;
+	
+	void Update ()
+	{
+		if(rotating)
+        {
+			transform.RotateAround(rotationCenter.position, Vector3.up, speed * Time.deltaTime);
+        }
+	}
+}
