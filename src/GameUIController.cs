@@ -129,12 +129,12 @@ public class GameUIController : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds aumentoFuriaPasivaPorSeg once every 3 seconds (1 + 2). descargandoFuria is checked only
-    /// at the start of each cycle.
+    /// Adds aumentoFuriaPasivaPorSeg once every 3 seconds (1 + 2). descargandoFuria and Finalizado
+    /// are checked only at the start of each cycle.
     /// </summary>
     private IEnumerator RutinaAumentarFuriaPasiva()
     {
-        if (GameController.singleton.descargandoFuria) yield break;
+        if (GameController.singleton.descargandoFuria || GameController.singleton.estadoGameplay == GameController.EstadoGameplay.Finalizado) yield break;
 
         yield return new WaitForSeconds(1);
 

@@ -35,8 +35,8 @@ public class RatonSpawnController : MonoBehaviour
             // rat dies.
             yield return new WaitUntil(() => cantidadRatones < maxRatones);
             yield return new WaitForSeconds(tiempoEntreSpawns);
-            // Checked again because the count can change during the delay.
-            if(cantidadRatones < maxRatones)
+            // Checked again because the count and the match's state can change during the delay.
+            if(cantidadRatones < maxRatones && GameController.singleton.estadoGameplay != GameController.EstadoGameplay.Finalizado)
             {
                 SpawnRaton();
             }

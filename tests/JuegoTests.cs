@@ -128,8 +128,11 @@ public class JuegoTests
         Assert.True(FinalManager.singleton.menuMuerteDeHambre.activeSelf);
         Assert.Equal(GameController.EstadoGameplay.Finalizado, juego.estadoGameplay);
         juego.hambreActual = 50;
+        juego.furiaActual = 90;
         Frames.Run(4);
         Assert.Equal(50, juego.hambreActual);
+        // Passive fury stops too, so the lost level doesn't turn into a win.
+        Assert.Equal(GameController.EstadoGameplay.Finalizado, juego.estadoGameplay);
     }
 
     [Fact]
@@ -161,6 +164,8 @@ public class JuegoTests
     [Fact]
     public void G7_LosRatonesAparecenDelLadoOpuestoHastaElMaximo()
     {
+        // No fury, so the level doesn't end (and stop the spawns) within the test.
+        juego.aumentoFuriaPasivaPorSeg = 0;
         Frames.Run(0.02f);
         RatonSpawnController t_ratones = RatonSpawnController.singleton;
         t_ratones.prefabRaton.AddComponent<Registro>();
@@ -180,6 +185,15 @@ public class JuegoTests
     {
         juego.estadoGameplay = GameController.EstadoGameplay.Finalizado;
         Frames.Run(10);
+        Assert.Equal(0, RatonSpawnController.singleton.cantidadRatones);
+    }
+
+    [Fact]
+    public void G7_NoApareceElRatonQueEsperabaAlFinalizar()
+    {
+        Frames.Run(1);
+        juego.estadoGameplay = GameController.EstadoGameplay.Finalizado;
+        Frames.Run(5);
         Assert.Equal(0, RatonSpawnController.singleton.cantidadRatones);
     }
 
