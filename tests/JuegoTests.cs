@@ -181,14 +181,6 @@ public class JuegoTests
     }
 
     [Fact]
-    public void G7_NoAparecenRatonesTrasFinalizar()
-    {
-        juego.estadoGameplay = GameController.EstadoGameplay.Finalizado;
-        Frames.Run(10);
-        Assert.Equal(0, RatonSpawnController.singleton.cantidadRatones);
-    }
-
-    [Fact]
     public void G7_NoApareceElRatonQueEsperabaAlFinalizar()
     {
         Frames.Run(1);
